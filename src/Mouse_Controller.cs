@@ -9,6 +9,7 @@ public class Mouse_Controller : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        mouseSensitivity = PlayerPrefs.GetFloat("Mouse_Sensitivity", mouseSensitivity); //uses the sensitivity saved by the menus, if there is one
         Cursor.lockState = CursorLockMode.Locked; //locks the curser so it doesn't go off screen
     }
 

@@ -32,6 +32,7 @@ public class Pause_Menu_Manager : MonoBehaviour
 
     void Awake()
     {
+        Player_Prefs_Load();
         // The resolution list is cached once so the dropdown indices passed to SetResolution refer
         // to this array.
         resolutions = Screen.resolutions;
@@ -291,6 +292,8 @@ public class Pause_Menu_Manager : MonoBehaviour
 
     public void Mouse_Sensitivity_Slider(float Mouse_Sens)
     {
+        Main_Camera.GetComponent<Mouse_Controller>().mouseSensitivity = Mouse_Sens;
+        PlayerPrefs.SetFloat("Mouse_Sensitivity", Mouse_Sens); //saves mouse sensitivity slider value
     }
 
     public void Reset_Mouse_Sens()
