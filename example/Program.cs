@@ -28,15 +28,15 @@ public static class Commands
                 case "":
                     break;
                 case "key":
-                    Input.Press(System.Enum.Parse<KeyCode>(value));
+                    Input.Press(Key(value));
                     Engine.Frame();
-                    Input.Release(System.Enum.Parse<KeyCode>(value));
+                    Input.Release(Key(value));
                     break;
                 case "hold":
-                    Input.Press(System.Enum.Parse<KeyCode>(value));
+                    Input.Press(Key(value));
                     break;
                 case "release":
-                    Input.Release(System.Enum.Parse<KeyCode>(value));
+                    Input.Release(Key(value));
                     break;
                 case "axis":
                     int split = value.LastIndexOf(' ');
@@ -58,6 +58,8 @@ public static class Commands
             System.Console.WriteLine("error: " + (error is TargetInvocationException ? error.InnerException : error).Message);
         }
     }
+
+    static KeyCode Key(string name) => System.Enum.Parse<KeyCode>(name);
 
     /// <summary>
     /// What a button, slider, dropdown, toggle or input field does: calls that public method of
