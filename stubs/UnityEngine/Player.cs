@@ -82,7 +82,7 @@ namespace UnityEngine
         static Resolution Mode(int width, int height) => new Resolution { width = width, height = height };
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorLockMode { None, Locked }
 
     public static class Cursor
     {
