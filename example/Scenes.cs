@@ -56,6 +56,10 @@ public static class Scenes
 
     static void Game_Scene()
     {
+        // A floor 10 units square with its top at y = 0, around the player's start.
+        BoxCollider floor = Make<BoxCollider>("Floor");
+        floor.size = new Vector3(10f, 1f, 10f);
+        floor.transform.position = new Vector3(0f, -0.5f, 0f);
         GameObject player = Make("Player");
         player.AddComponent<CharacterController>();
         player.AddComponent<AudioSource>();

@@ -92,6 +92,7 @@ public class Pause_Menu_Manager : MonoBehaviour
         Graphics_Drop_Down.SetValueWithoutNotify(PlayerPrefs.GetInt("Graphics_Quality"));
         Vsync_Dropdown.SetValueWithoutNotify(PlayerPrefs.GetInt("Vsync"));
         Fullscreen.SetIsOnWithoutNotify(isFullscreened_prefsload);
+        Post_Processing.SetIsOnWithoutNotify(enablepostprocessing == 1);
     }
 
     public static void Quit_Game()
@@ -361,6 +362,12 @@ public class Pause_Menu_Manager : MonoBehaviour
         } else if(Input.GetKeyDown(KeyCode.Escape) && Credits_Screen.activeInHierarchy == true)
         {
             ExitCredits();
+        } else if(Input.GetKeyDown(KeyCode.Escape) && Save_Game.activeInHierarchy == true)
+        {
+            ExitSavegameMsg();
+        } else if(Input.GetKeyDown(KeyCode.Escape) && Quit_To_Title_Msg.activeInHierarchy == true)
+        {
+            DoNotExitToTitleScreen();
         } else if(Input.GetKeyDown(KeyCode.Escape) && Pause_Menu.activeInHierarchy == false)
         {
             Pause();

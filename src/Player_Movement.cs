@@ -62,11 +62,14 @@ public class Player_Movement : MonoBehaviour
        }
 
 
-        // Vertical velocity keeps growing every frame because it is never reset, even when
-        // grounded.
+        // Vertical velocity grows while falling and is reset once the controller is grounded.
         velocity.y += gravity * Time.deltaTime;
         // Gravity is applied in a second Move so it is scaled by deltaTime twice, giving
         // acceleration.
         controller.Move(velocity * Time.deltaTime);
+        if (controller.isGrounded)
+        {
+            velocity.y = 0f;
+        }
     }
 }

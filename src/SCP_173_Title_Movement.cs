@@ -31,8 +31,8 @@ public class SCP_173_Title_Movement : MonoBehaviour
 
     public void AudioPlay()
     {
-        // Pitch is drawn from -0.5 to 1.5, so roughly a quarter of rattles play backwards.
-        Rattle.pitch = Random.Range(-0.5f, 1.5f);
+        // Pitch is drawn from 0.5 to 1.5.
+        Rattle.pitch = Random.Range(0.5f, 1.5f);
         Rattle.volume = Random.Range(0.8f, 1f);
         Rattle.Play();
     }

@@ -141,6 +141,7 @@ public class Tite_Menu_Manager : MonoBehaviour
 
         // toggle value setting
         Fullscreen.SetIsOnWithoutNotify(isFullscreened_prefsload);
+        Post_Processing.SetIsOnWithoutNotify(loadpostprocessing == 1);
     }
     public static void Quit_Game()
     {

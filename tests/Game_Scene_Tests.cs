@@ -27,7 +27,7 @@ public class Game_Scene_Tests : Game_Test
     }
 
     [Fact]
-    public void Player_walks_and_runs_along_its_facing_with_footsteps_and_falls()
+    public void Player_walks_and_runs_along_its_facing_with_footsteps_and_falls_off_the_floor()
     {
         Transform player = Find("Player").transform;
         Vector3 start = player.position;
@@ -42,7 +42,11 @@ public class Game_Scene_Tests : Game_Test
         Run("axis Vertical 0", "wait 0.0167", "hold LeftShift", "axis Vertical 1", "wait 1");
         Assert.Equal(2.6f, player.position.x - start.x, 3);
         Assert.Equal(4, Printed("Play: Player"));
-        Assert.True(player.position.y < start.y);
+        Assert.Equal(start.y, player.position.y);
+
+        // Past the floor's edge at x = 5 the player falls from rest, about 0.6 s after stepping off.
+        Run("wait 2.5", "axis Vertical 0", "wait 0.5");
+        Assert.InRange(start.y - player.position.y, 1.5f, 2f);
     }
 
     [Fact]

@@ -54,7 +54,7 @@ public abstract class Game_Test
             (PlayerPrefs.GetInt("Graphics_Quality"), PlayerPrefs.GetInt("Vsync"), PlayerPrefs.GetInt("Fullscreen"),
              PlayerPrefs.GetFloat("Volumeprefmusic"), PlayerPrefs.GetFloat("Volumeprefsfx"), PlayerPrefs.GetInt("Postprocessing")));
         if (!shown) return;
-        Assert.Equal((quality, vsync, fullscreen), (Find<TMP_Dropdown>("Graphics_Drop_Down").value, Find<TMP_Dropdown>("Vsync_Dropdown").value, Find<Toggle>("Fullscreen").isOn));
+        Assert.Equal((quality, vsync, fullscreen, postprocessing), (Find<TMP_Dropdown>("Graphics_Drop_Down").value, Find<TMP_Dropdown>("Vsync_Dropdown").value, Find<Toggle>("Fullscreen").isOn, Find<Toggle>("Post_Processing").isOn));
         Assert.Equal((music, sfx), (Find<Slider>("Volumeslidermusic").value, Find<Slider>("Volumeslidersfx").value));
     }
 }

@@ -63,13 +63,13 @@ public class Title_Scene_Tests : Game_Test
     public void Pause_menu_shows_the_stored_settings_and_applies_and_stores_its_own()
     {
         Run("Tite_Menu_Manager.Quality_Dropdown 4", "Tite_Menu_Manager.Vsync 2", "Tite_Menu_Manager.fullscreen true", "Tite_Menu_Manager.Volume_Slider_Music -30",
-            "Tite_Menu_Manager.Volume_Slider_SFX -5", "Tite_Menu_Manager.Post_Processing_Toggle false");
+            "Tite_Menu_Manager.Volume_Slider_SFX -5", "Tite_Menu_Manager.Post_Processing_Toggle true");
         Start_Game();
-        Assert_Settings(4, 2, true, -30f, -5f, false, true);
+        Assert_Settings(4, 2, true, -30f, -5f, true, true);
 
         Run("key Escape", "Pause_Menu_Manager.Quality_Dropdown 1", "Pause_Menu_Manager.Vsync 0", "Pause_Menu_Manager.fullscreen false", "Pause_Menu_Manager.Volume_Slider_Music -12",
-            "Pause_Menu_Manager.Volume_Slider_SFX -3", "Pause_Menu_Manager.Post_Processing_Toggle true", "Pause_Menu_Manager.SetResolution 0");
-        Assert_Settings(1, 0, false, -12f, -3f, true, false);
+            "Pause_Menu_Manager.Volume_Slider_SFX -3", "Pause_Menu_Manager.Post_Processing_Toggle false", "Pause_Menu_Manager.SetResolution 0");
+        Assert_Settings(1, 0, false, -12f, -3f, false, false);
         Assert.Equal((1280, 720), (Screen.width, Screen.height));
     }
 

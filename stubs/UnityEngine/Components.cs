@@ -3,6 +3,7 @@
 // user interface. They keep their values; nothing is drawn or heard. It is not the engine's code and
 // holds only what the scripts and the start use.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -14,11 +15,38 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Moves its transform; there is no physics.
+    /// Moves its transform, whose position stands for the controller's feet. A move down stops on the
+    /// top of a shown BoxCollider that the feet are over, and only such a move is grounded; there is
+    /// no other physics.
     /// </summary>
     public class CharacterController : Component
     {
-        public void Move(Vector3 motion) => transform.position = transform.position + motion;
+        public bool isGrounded { get; private set; }
+
+        public void Move(Vector3 motion)
+        {
+            Vector3 from = transform.position, to = from + motion;
+            isGrounded = false;
+            foreach (BoxCollider box in Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<BoxCollider>()).Where(b => b != null))
+            {
+                Vector3 center = box.transform.position;
+                float top = center.y + box.size.y / 2f;
+                if (motion.y < 0f && from.y >= top && to.y <= top && System.MathF.Abs(to.x - center.x) <= box.size.x / 2f && System.MathF.Abs(to.z - center.z) <= box.size.z / 2f)
+                {
+                    to.y = top;
+                    isGrounded = true;
+                }
+            }
+            transform.position = to;
+        }
+    }
+
+    /// <summary>
+    /// A box of the given size around its object's position, for a CharacterController to stand on.
+    /// </summary>
+    public class BoxCollider : Component
+    {
+        public Vector3 size;
     }
 
     public class ParticleSystem : Component
