@@ -228,8 +228,7 @@ public class Pause_Menu_Manager : MonoBehaviour
     public void Quality_Dropdown(int qualityindex) //sets the quality of visuals in the game with an index which is already pre assigned as 0 - 5
     {
         QualitySettings.SetQualityLevel(qualityindex);
-        int savegraphicspref = qualityindex;
-        PlayerPrefs.SetInt("Graphics_Quality", savegraphicspref);
+        PlayerPrefs.SetInt("Graphics_Quality", qualityindex);
     }
 
     public void Post_Processing_Toggle(bool postprocessingenabled)
@@ -275,8 +274,7 @@ public class Pause_Menu_Manager : MonoBehaviour
             QualitySettings.vSyncCount = 2; //this mean that 1 frame will be displayed per 2 v-blanks by the monitor
         }
 
-        int vsyncsavepref = vsyncindex;
-        PlayerPrefs.SetInt("Vsync", vsyncsavepref);
+        PlayerPrefs.SetInt("Vsync", vsyncindex);
     }
 
     public void Volume_Slider_Music(float VolumeSliderMusic)
@@ -311,13 +309,11 @@ public class Pause_Menu_Manager : MonoBehaviour
         if (isfullscreen == false)
         {
             Debug.Log("Windowed Mode");
-            int windowedmode = 0;
-            PlayerPrefs.SetInt("Fullscreen", windowedmode);
+            PlayerPrefs.SetInt("Fullscreen", 0);
         } else
         {
             Debug.Log("Fullscreen Mode");
-            int fullscreenmode = 1;
-            PlayerPrefs.SetInt("Fullscreen", fullscreenmode);
+            PlayerPrefs.SetInt("Fullscreen", 1);
         }
     }
 

@@ -250,8 +250,7 @@ public class Tite_Menu_Manager : MonoBehaviour
         // project's quality level order.
         QualitySettings.SetQualityLevel(qualityindex);
 
-        int playerprefsquality = qualityindex;// remembers the setting the player previously set when they restart the game
-        PlayerPrefs.SetInt("Graphics_Quality", playerprefsquality);
+        PlayerPrefs.SetInt("Graphics_Quality", qualityindex);// remembers the setting the player previously set when they restart the game
     }
 
     //toggle
@@ -304,8 +303,7 @@ public class Tite_Menu_Manager : MonoBehaviour
         {
             QualitySettings.vSyncCount = 2;
         }
-        int playerprefsvsync = vsyncindex;// remembers the setting the player previously set when they restart the game
-        PlayerPrefs.SetInt("Vsync",playerprefsvsync);
+        PlayerPrefs.SetInt("Vsync",vsyncindex);// remembers the setting the player previously set when they restart the game
     }
 
     //volume
@@ -342,15 +340,13 @@ public class Tite_Menu_Manager : MonoBehaviour
             //if its false then its not in fulscreen
             Debug.Log("Windowed Mode");
 
-            int windowed = 0;
-            PlayerPrefs.SetInt("Fullscreen", windowed);
+            PlayerPrefs.SetInt("Fullscreen", 0);
         }
         else
         {
             //if its true then its in fullscreen
             Debug.Log("Fullscreen Mode");
-            int fullscreen = 1;
-            PlayerPrefs.SetInt("Fullscreen", fullscreen);
+            PlayerPrefs.SetInt("Fullscreen", 1);
         }
 
     }
