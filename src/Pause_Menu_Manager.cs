@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using UnityEngine.SceneManagement;
+using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.Audio;
 /// <summary>
 /// Drives the in-game pause, options, advanced options, credits, load and save panels, persists
@@ -76,12 +77,12 @@ public class Pause_Menu_Manager : MonoBehaviour
         // Values other than 0 or 1 leave the camera's post processing components as they are.
         if(enablepostprocessing == 0)
         {
-            Main_Camera.GetComponent<UnityEngine.Rendering.PostProcessing.PostProcessLayer>().enabled = false;
-            Main_Camera.GetComponent<UnityEngine.Rendering.PostProcessing.PostProcessVolume>().enabled = false;
+            Main_Camera.GetComponent<PostProcessLayer>().enabled = false;
+            Main_Camera.GetComponent<PostProcessVolume>().enabled = false;
         } else if(enablepostprocessing == 1)
         {
-            Main_Camera.GetComponent<UnityEngine.Rendering.PostProcessing.PostProcessLayer>().enabled = true;
-            Main_Camera.GetComponent<UnityEngine.Rendering.PostProcessing.PostProcessVolume>().enabled = true;
+            Main_Camera.GetComponent<PostProcessLayer>().enabled = true;
+            Main_Camera.GetComponent<PostProcessVolume>().enabled = true;
         }
 
 
@@ -235,14 +236,14 @@ public class Pause_Menu_Manager : MonoBehaviour
     {
         if(postprocessingenabled)
         {
-            Main_Camera.GetComponent<UnityEngine.Rendering.PostProcessing.PostProcessLayer>().enabled = true;
-            Main_Camera.GetComponent<UnityEngine.Rendering.PostProcessing.PostProcessVolume>().enabled = true;
+            Main_Camera.GetComponent<PostProcessLayer>().enabled = true;
+            Main_Camera.GetComponent<PostProcessVolume>().enabled = true;
             PlayerPrefs.SetInt("Postprocessing", 1);
             Debug.Log("Post Processing Enabled...");
         } else if (!postprocessingenabled)
         {
-            Main_Camera.GetComponent<UnityEngine.Rendering.PostProcessing.PostProcessLayer>().enabled = false;
-            Main_Camera.GetComponent<UnityEngine.Rendering.PostProcessing.PostProcessVolume>().enabled = false;
+            Main_Camera.GetComponent<PostProcessLayer>().enabled = false;
+            Main_Camera.GetComponent<PostProcessVolume>().enabled = false;
             PlayerPrefs.SetInt("Postprocessing", 0);
             Debug.Log("Post Processing Disabled...");
         }
