@@ -44,29 +44,29 @@ public class SCP_173_Title_Movement : MonoBehaviour
         isteleporting = true;
         if(rand == 1)
         {
-            SCP173.transform.position = Spot1.gameObject.transform.position;
-            SCP173.transform.rotation = Spot1.gameObject.transform.rotation;
+            SCP173.transform.position = Spot1.transform.position;
+            SCP173.transform.rotation = Spot1.transform.rotation;
             AudioPlay();
         }
 
         else if(rand == 2)
         {
-            SCP173.transform.position = Spot2.gameObject.transform.position;
-            SCP173.transform.rotation = Spot2.gameObject.transform.rotation;
+            SCP173.transform.position = Spot2.transform.position;
+            SCP173.transform.rotation = Spot2.transform.rotation;
             AudioPlay();
         }
 
         else if(rand == 3)
         {
-            SCP173.transform.position = Spot3.gameObject.transform.position;
-            SCP173.transform.rotation = Spot3.gameObject.transform.rotation;
+            SCP173.transform.position = Spot3.transform.position;
+            SCP173.transform.rotation = Spot3.transform.rotation;
             AudioPlay();
         }
 
         else if(rand == 4)
         {
-            SCP173.transform.position = Spot4.gameObject.transform.position;
-            SCP173.transform.rotation = Spot4.gameObject.transform.rotation;
+            SCP173.transform.position = Spot4.transform.position;
+            SCP173.transform.rotation = Spot4.transform.rotation;
             AudioPlay();
         }
         // The wait happens after the move, so the first jump occurs on the first frame.
